@@ -1,0 +1,77 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// Shows a fill bar while a scene loads asynchronously, and holds back activation until the bar is
+/// full.
+/// </summary>
+public class LoadingScript : MonoBehaviour {
+    public Image BackGround;
+    // Use this for initialization
+    public float loadingTime;
+    public Image loadingBar;    
+    public Text percent;
+    public int Levelİndex;
+     public AsyncOperation sceneLoadingOperation;
+    public bool OnLoad;
+
+
+	// Use this for initialization
+	
+	void Start () 
+	{
+        sceneLoadingOperation.allowSceneActivation = false;                
+        loadingBar.fillAmount = 0;
+       
+       
+	}
+	
+	// Update is called once per frame
+	
+	void Update () 
+	{
+        if (OnLoad)
+        {
+            if (loadingBar.fillAmount <= 1)
+            {
+                // progress is added every frame, not assigned, so the bar runs ahead of the real
+                // load. Unity's progress also stops at 0.9 while activation is held back.
+                loadingBar.fillAmount += sceneLoadingOperation.progress;
+            }
+            // This checks for exactly 1. If the sum jumps past 1, the bar stops growing and
+            // activation is never allowed.
+            if (loadingBar.fillAmount == 1)
+            {
+                sceneLoadingOperation.allowSceneActivation = true;
+            }
+            percent.text = (loadingBar.fillAmount * 100).ToString("f0");
+        }
+    }
+
+    public void LevelİndexSelect(int index)
+    {
+        GameObject.Find("MainCanvas").GetComponent<TumReklamlarınKombini>().HideBanner();
+        GameObject.Find("MainCanvas").GetComponent<TumReklamlarınKombini>().ShowInterstitial();
+        Levelİndex = index;
+        OpenLevel();
+    }
+
+    /// <summary>
+    /// Same as LevelİndexSelect, but inside a level the ads component is on "LevelManager" instead
+    /// of "MainCanvas".
+    /// </summary>
+    public void InGameLevelİndexSelect(int index)
+    {
+        GameObject.Find("LevelManager").GetComponent<TumReklamlarınKombini>().HideBanner();
+        GameObject.Find("LevelManager").GetComponent<TumReklamlarınKombini>().ShowInterstitial();
+        Levelİndex = index;
+        OpenLevel();
+    }
+    public void OpenLevel()
+
+    {
+        sceneLoadingOperation = Application.LoadLevelAsync(Levelİndex);
+        sceneLoadingOperation.allowSceneActivation = false;
+        OnLoad = true;
+    }
+}
