@@ -99,31 +99,40 @@ public class FreerideQuestManager : MonoBehaviour {
             Sira += 1;
             CheckPointBarText.text = Sira.ToString() + "/" + Gorevler.Length.ToString();
             CheckPointBar.fillAmount += CheckpointBarFill;
-            Debug.Log("Bölüm geçildi");
-            // Money and experience are added straight to the saved totals. GameManager turns
-            // experience into levels the next time LevelKontrolEt runs.
-            int PlayerMoney = PlayerPrefs.GetInt("Para");
-            PlayerMoney += TotalGorevUcreti;
-            PlayerPrefs.SetInt("Para", PlayerMoney);
-
-
-
-            int kisininexp = PlayerPrefs.GetInt("CurrentPlayerExperinces");
-            kisininexp += LevelXPValue;
-            PlayerPrefs.SetInt("CurrentPlayerExperinces", kisininexp);
-
-            ZamanGeriSayimPanel.SetActive(false);
-            EndGamePanel.SetActive(true);
-            Ayarlar.BolumBitti(2);
-            ParaText.text = TotalGorevUcreti.ToString() + "$";
-            GameObject.Find("KazanılanParaGostergeText").GetComponent<Text>().text = TotalGorevUcreti.ToString();
-            GameObject.Find("KazanılanXPGostergeText").GetComponent<Text>().text = LevelXPValue.ToString();
-            GameObject.Find("GenelMemnuniyetGostergeText").GetComponent<Text>().text = "% 100";
-            // GenelSure counts from scene start, so the time shown includes time spent before
-            // GoreviBaslat. 125 s shows as "02:05".
-            GameObject.Find("ToplamSureGostergeText").GetComponent<Text>().text = Mathf.Floor(GenelSure / 60).ToString("00") + ":" + Mathf.Floor(GenelSure % 60).ToString("00");
-            StatlarıKaydet();
+            BolumuKazan(2);
         }
+    }
+
+    /// <summary>
+    /// Ends the round as a win (Basari as InGameSettings.BolumBitti takes it): pays the round's
+    /// fee and XP, stops the countdown, fills the result texts and saves the lifetime stats.
+    /// </summary>
+    protected void BolumuKazan(int Basari) {
+        GoreveBasla = false;
+        Debug.Log("Bölüm geçildi");
+        // Money and experience are added straight to the saved totals. GameManager turns
+        // experience into levels the next time LevelKontrolEt runs.
+        int PlayerMoney = PlayerPrefs.GetInt("Para");
+        PlayerMoney += TotalGorevUcreti;
+        PlayerPrefs.SetInt("Para", PlayerMoney);
+
+
+
+        int kisininexp = PlayerPrefs.GetInt("CurrentPlayerExperinces");
+        kisininexp += LevelXPValue;
+        PlayerPrefs.SetInt("CurrentPlayerExperinces", kisininexp);
+
+        ZamanGeriSayimPanel.SetActive(false);
+        EndGamePanel.SetActive(true);
+        Ayarlar.BolumBitti(Basari);
+        ParaText.text = TotalGorevUcreti.ToString() + "$";
+        GameObject.Find("KazanılanParaGostergeText").GetComponent<Text>().text = TotalGorevUcreti.ToString();
+        GameObject.Find("KazanılanXPGostergeText").GetComponent<Text>().text = LevelXPValue.ToString();
+        GameObject.Find("GenelMemnuniyetGostergeText").GetComponent<Text>().text = "% 100";
+        // GenelSure counts from scene start, so the time shown includes time spent before
+        // GoreviBaslat. 125 s shows as "02:05".
+        GameObject.Find("ToplamSureGostergeText").GetComponent<Text>().text = Mathf.Floor(GenelSure / 60).ToString("00") + ":" + Mathf.Floor(GenelSure % 60).ToString("00");
+        StatlarıKaydet();
     }
 
 
@@ -147,21 +156,28 @@ public class FreerideQuestManager : MonoBehaviour {
             // This checks for exactly 0. Image.fillAmount is clamped to 0..1, so an overshooting
             // subtraction still lands on 0.
             if (ZamanGeriSayimImage.fillAmount == 0) {
-                GoreveBasla = false;
-                EndGamePanel.SetActive(true);
-                Ayarlar.BolumBitti(0);
-                ParaText.text = TotalGorevUcreti.ToString() + "$";
-                // On a timeout the earned labels show zeros, but StatlarıKaydet still adds the
-                // full TotalGorevUcreti and LevelXPValue to the lifetime totals.
-                GameObject.Find("KazanılanParaGostergeText").GetComponent<Text>().text = "0";
-                GameObject.Find("KazanılanXPGostergeText").GetComponent<Text>().text = "0";
-                GameObject.Find("GenelMemnuniyetGostergeText").GetComponent<Text>().text = "% 0";
-                GameObject.Find("ToplamSureGostergeText").GetComponent<Text>().text = Mathf.Floor(GenelSure / 60).ToString("00") + ":" + Mathf.Floor(GenelSure % 60).ToString("00");
-                StatlarıKaydet();
+                SureBitti();
             }
 
 
         }
+    }
+
+    /// <summary>
+    /// The countdown ran out: a free-ride round is lost. BonusMapQuestManager wins its round here.
+    /// </summary>
+    protected virtual void SureBitti() {
+        GoreveBasla = false;
+        EndGamePanel.SetActive(true);
+        Ayarlar.BolumBitti(0);
+        ParaText.text = TotalGorevUcreti.ToString() + "$";
+        // On a timeout the earned labels show zeros, but StatlarıKaydet still adds the
+        // full TotalGorevUcreti and LevelXPValue to the lifetime totals.
+        GameObject.Find("KazanılanParaGostergeText").GetComponent<Text>().text = "0";
+        GameObject.Find("KazanılanXPGostergeText").GetComponent<Text>().text = "0";
+        GameObject.Find("GenelMemnuniyetGostergeText").GetComponent<Text>().text = "% 0";
+        GameObject.Find("ToplamSureGostergeText").GetComponent<Text>().text = Mathf.Floor(GenelSure / 60).ToString("00") + ":" + Mathf.Floor(GenelSure % 60).ToString("00");
+        StatlarıKaydet();
     }
 
 
