@@ -55,13 +55,13 @@ public class LevelTests : GameTest {
     [Fact]
     public void IgnitionShowsTheGuideButNotOnBonusMaps() {
         Level(0);
-        Assert.False(Starter.Helper.activeSelf);
+        Assert.Null(GameObject.Find("Helper"));
         Play("call LevelManager LevelStartManager KontakCalistirildi");
-        Assert.True(Starter.Helper.activeSelf);
+        Assert.NotNull(GameObject.Find("Helper"));
 
         Level(40);
         Play("call LevelManager LevelStartManager KontakCalistirildi");
-        Assert.False(Starter.Helper.activeSelf);
+        Assert.Null(GameObject.Find("Helper"));
     }
 
     [Fact]

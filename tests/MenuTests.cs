@@ -55,13 +55,14 @@ public class MenuTests : GameTest {
         LaterStart(7, 0);
         PlayerPrefs.SetInt("MevcutBolumIndex", 4);
         Load(0);
+        Play("activate CareerPanel", "activate FreeRidePanel");
         Assert.True(Menu.SeviyeButtonlari[4].interactable);
-        Assert.False(Menu.SeviyeKilitleri[4].activeSelf);
+        Assert.Null(GameObject.Find("CareerLock4"));
         Assert.False(Menu.SeviyeButtonlari[5].interactable);
-        Assert.True(Menu.SeviyeKilitleri[29].activeSelf);
+        Assert.NotNull(GameObject.Find("CareerLock29"));
         Assert.True(Menu.FreeRideButtonlari[2].interactable);
         Assert.False(Menu.FreeRideButtonlari[3].interactable);
-        Assert.True(Menu.FreeRideSeviyeKilitleri[3].activeSelf);
+        Assert.NotNull(GameObject.Find("FreeRideLock3"));
         Assert.True(Menu.BonusMapButtonlari[0].interactable);
         Assert.False(Menu.BonusMapButtonlari[1].interactable);
 

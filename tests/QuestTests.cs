@@ -11,17 +11,17 @@ public class QuestTests : GameTest {
         Level(0);
         GameObject yolcu = GameObject.Find("Yolcu");
         Play("drive 0 20", "wait 1.1");
-        Assert.False(yolcu.activeSelf);
+        Assert.Null(GameObject.Find("Yolcu"));
         Assert.NotNull(GameObject.Find("Hedef"));
         Assert.Equal("00:58", Text("ZamanGeriSayimText"));
 
         Play("drive 0 60", "wait 3.5");
         Assert.Equal("100$", Text("ParaText"));
         Assert.Null(GameObject.Find("ZamanGeriSayimPanel"));
-        Assert.True(yolcu.activeSelf);
+        Assert.Same(yolcu, GameObject.Find("Yolcu"));
         Assert.True(yolcu.GetComponent<Animator>().GetBool("Walk"));
         Play("wait 1");
-        Assert.False(yolcu.activeSelf);
+        Assert.NotSame(yolcu, GameObject.Find("Yolcu"));
         Assert.Equal(new Vector3(40, 0, 20), GameObject.Find("Durak").transform.position);
 
         Trip(1);
@@ -139,7 +139,7 @@ public class QuestTests : GameTest {
         Play("wait 1.2", "call LevelManager LevelStartManager InfoPanelKapat", "call Gorevler TumGorevlerKontrol FreeBonusMapteMı", "drive 0 0", "wait 0.1");
         Play($"drive {first.transform.position.x} {first.transform.position.z}", "wait 0.1");
         Assert.Equal("1/4", Text("CheckPointBarText"));
-        Assert.False(first.activeSelf);
+        Assert.Null(GameObject.Find(first.name));
     }
 
     [Fact]
