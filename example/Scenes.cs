@@ -60,6 +60,16 @@ public static class Scenes {
         return (buttons, locks);
     }
 
+    // The inactive loading screen of either scene, switched on before a level is chosen.
+    static GameObject LoadingScreen(GameObject parent) {
+        GameObject screen = Make("LoadingScreen", parent, false);
+        LoadingScript loading = screen.AddComponent<LoadingScript>();
+        loading.BackGround = Make<Image>("LoadingBackGround", screen);
+        loading.loadingBar = Make<Image>("LoadingBar", screen);
+        loading.percent = Make<Text>("LoadingPercent", screen);
+        return screen;
+    }
+
     static void MainMenu() {
         GameObject canvas = Make("MainCanvas");
         GameManager menu = canvas.AddComponent<GameManager>();
@@ -96,11 +106,7 @@ public static class Scenes {
         settings.CeviriTextleri = Labels((main, 10), (settingsPanel, 10), (stats, 5), (career, 20),
             (Make("GaragePanel", canvas, false), 12), (gift, 6), (settings.LandingPanel, 3));
 
-        GameObject loading = Make("LoadingScreen", null, false);
-        LoadingScript script = loading.AddComponent<LoadingScript>();
-        script.BackGround = Make<Image>("LoadingBackGround", loading);
-        script.loadingBar = Make<Image>("LoadingBar", loading);
-        script.percent = Make<Text>("LoadingPercent", loading);
+        LoadingScreen(null);
     }
 
     static void City() {
@@ -165,11 +171,7 @@ public static class Scenes {
         ayarlar.SettingsSoundSlider = Make<Slider>("SettingsSoundSlider", ayarlar.SettingsMenu);
         start.InfoPanel = Make("InfoPanel", ui, false);
         start.InfoPanelText = Make<Text>("InfoPanelText", start.InfoPanel);
-        ayarlar.LoadingScreen = Make("LoadingScreen", ui, false);
-        LoadingScript loading = ayarlar.LoadingScreen.AddComponent<LoadingScript>();
-        loading.BackGround = Make<Image>("LoadingBackGround", ayarlar.LoadingScreen);
-        loading.loadingBar = Make<Image>("LoadingBar", ayarlar.LoadingScreen);
-        loading.percent = Make<Text>("LoadingPercent", ayarlar.LoadingScreen);
+        ayarlar.LoadingScreen = LoadingScreen(ui);
         ayarlar.CeviriTextleri = Labels((start.InfoPanel, 1), (ayarlar.InGameMenu, 4), (ayarlar.SettingsMenu, 7), (end, 4), (ayarlar.LoadingScreen, 1));
 
         // Levels 0-29 are career trips, 30-39 free-ride rounds and 40-42 bonus maps.
