@@ -50,11 +50,13 @@ public static class Scenes {
         return blanks;
     }
 
+    // A menu's map buttons, laid out locked: GameManager opens those that the progress reaches.
     static (Button[], GameObject[]) MapButtons(string kind, int count, GameObject panel) {
         Button[] buttons = new Button[count];
         GameObject[] locks = new GameObject[count];
         for (int i = 0; i < count; i++) {
             buttons[i] = Make<Button>(kind + "Button" + i, panel);
+            buttons[i].interactable = false;
             locks[i] = Make(kind + "Lock" + i, buttons[i].gameObject);
         }
         return (buttons, locks);
@@ -208,6 +210,7 @@ public static class Scenes {
                     target.GeriSayim = stopCountdown;
                     target.GeriSayimTimerText = stopCountdownText;
                     target.GeriSayimİnt = 3;
+                    target.Speed = 3.6f;
                     target.Ev = At(Make("Ev", trip), 40 * j + 5, 60);
                     YolcuAlmaIndırme durak = Trigger(At(Make("Durak", trip), 40 * j, 20), 3).AddComponent<YolcuAlmaIndırme>();
                     durak.Yolcu = At(Make("Yolcu", trip), 40 * j + 3, 20);

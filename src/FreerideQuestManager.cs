@@ -132,7 +132,7 @@ public class FreerideQuestManager : MonoBehaviour {
         // GenelSure counts from scene start, so the time shown includes time spent before
         // GoreviBaslat. 125 s shows as "02:05".
         GameObject.Find("ToplamSureGostergeText").GetComponent<Text>().text = Mathf.Floor(GenelSure / 60).ToString("00") + ":" + Mathf.Floor(GenelSure % 60).ToString("00");
-        StatlarıKaydet();
+        StatlarıKaydet(TotalGorevUcreti, LevelXPValue);
     }
 
 
@@ -171,23 +171,23 @@ public class FreerideQuestManager : MonoBehaviour {
         EndGamePanel.SetActive(true);
         Ayarlar.BolumBitti(0);
         ParaText.text = TotalGorevUcreti.ToString() + "$";
-        // On a timeout the earned labels show zeros, but StatlarıKaydet still adds the
-        // full TotalGorevUcreti and LevelXPValue to the lifetime totals.
+        // On a timeout nothing is earned: the labels show zeros and only the time and distance
+        // go to the lifetime totals.
         GameObject.Find("KazanılanParaGostergeText").GetComponent<Text>().text = "0";
         GameObject.Find("KazanılanXPGostergeText").GetComponent<Text>().text = "0";
         GameObject.Find("GenelMemnuniyetGostergeText").GetComponent<Text>().text = "% 0";
         GameObject.Find("ToplamSureGostergeText").GetComponent<Text>().text = Mathf.Floor(GenelSure / 60).ToString("00") + ":" + Mathf.Floor(GenelSure % 60).ToString("00");
-        StatlarıKaydet();
+        StatlarıKaydet(0, 0);
     }
 
 
     /// <summary>
-    /// Adds this round's money, whole seconds and XP to the lifetime stats read by
+    /// Adds this round's earned money, whole seconds and earned XP to the lifetime stats read by
     /// GeneralSettings.StatsControl, then asks the dashboard to store distance.
     /// </summary>
-    void StatlarıKaydet() {
+    void StatlarıKaydet(int KazanilanPara, int KazanilanXp) {
         int totalPara = PlayerPrefs.GetInt("TotalPara");
-        totalPara += TotalGorevUcreti;
+        totalPara += KazanilanPara;
         PlayerPrefs.SetInt("TotalPara", totalPara);
 
         int totalSure = PlayerPrefs.GetInt("TotalSure");
@@ -195,7 +195,7 @@ public class FreerideQuestManager : MonoBehaviour {
         PlayerPrefs.SetInt("TotalSure", totalSure);
 
         int totalXp = PlayerPrefs.GetInt("TotalXp");
-        totalXp += LevelXPValue;
+        totalXp += KazanilanXp;
         PlayerPrefs.SetInt("TotalXp", totalXp);
 
         GameObject.Find("RCCCanvas").GetComponent<RCC_UIDashboardDisplay>().TotalKmKaydet();

@@ -47,9 +47,9 @@ public class GameManager : MonoBehaviour {
 
         CurrentPlayerLevel = PlayerPrefs.GetInt("CurrentPlayerLevel");
         // Integer division unlocks one free-ride map for every 3 levels. Level 7 opens entries
-        // 0..2. From level 30 on, this loop changes nothing.
+        // 0..2, and level 30 opens every entry there is.
         for (int i = 0; i <= Mathf.FloorToInt(CurrentPlayerLevel / 3); i++) {
-            if (CurrentPlayerLevel < 30) {
+            if (i < FreeRideButtonlari.Length) {
 
                 FreeRideButtonlari[i].interactable = true;
                 FreeRideSeviyeKilitleri[i].SetActive(false);
@@ -63,7 +63,7 @@ public class GameManager : MonoBehaviour {
 
         // One bonus map opens for every 10 levels. Level 25 opens entries 0..2.
         for (int i = 0; i <= Mathf.FloorToInt(CurrentPlayerLevel / 10); i++) {
-            if (CurrentPlayerLevel < 30) {
+            if (i < BonusMapButtonlari.Length) {
 
                 BonusMapButtonlari[i].interactable = true;
                 BonusMapSeviyeKilitleri[i].SetActive(false);

@@ -92,9 +92,7 @@ public class HedefKontrol : MonoBehaviour
 
             if (direction.magnitude > 1f)
             {
-                // The step is fixed per frame rather than scaled by deltaTime, so walking speed
-                // depends on frame rate.
-                Yolcu.transform.Translate(0, 0, 0.06f);
+                Yolcu.transform.Translate(0, 0, Speed * Time.deltaTime);
             }
             else
             {

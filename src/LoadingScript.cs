@@ -34,12 +34,10 @@ public class LoadingScript : MonoBehaviour {
         {
             if (loadingBar.fillAmount <= 1)
             {
-                // progress is added every frame, not assigned, so the bar runs ahead of the real
-                // load. Unity's progress also stops at 0.9 while activation is held back.
-                loadingBar.fillAmount += sceneLoadingOperation.progress;
+                // Unity's progress stops at 0.9 while activation is held back, so the bar is full
+                // when the load is.
+                loadingBar.fillAmount = sceneLoadingOperation.progress / 0.9f;
             }
-            // This checks for exactly 1. If the sum jumps past 1, the bar stops growing and
-            // activation is never allowed.
             if (loadingBar.fillAmount == 1)
             {
                 sceneLoadingOperation.allowSceneActivation = true;

@@ -89,9 +89,9 @@ public class QuestManager : MonoBehaviour {
 
         GoreveBasla = false;
         ZamanGeriSayimPanel.SetActive(false);
-        // YolcuGoturmeUcreti/40 is integer division. For a fare of 100 and mood 0.5: 100/40 = 2,
-        // 2*0.5*10 = 10, so 90 is paid. A full mood bar loses nothing.
-        GorevIcıPara += YolcuGoturmeUcreti - Mathf.FloorToInt(YolcuGoturmeUcreti/40*(1-YolcuMemnuniyetBar.fillAmount)*10);
+        // For a fare of 100 and mood 0.5: 100/40 = 2.5, 2.5*0.5*10 = 12.5, so 88 is paid. A full
+        // mood bar loses nothing.
+        GorevIcıPara += YolcuGoturmeUcreti - Mathf.FloorToInt(YolcuGoturmeUcreti/40f*(1-YolcuMemnuniyetBar.fillAmount)*10);
         ParaText.text = GorevIcıPara.ToString() + "$";
         // Moods are summed per trip. Dividing by Gorevler.Length later gives the level's average.
         Genelmemnuniyetoranı += YolcuMemnuniyetBar.fillAmount;
@@ -139,7 +139,7 @@ public class QuestManager : MonoBehaviour {
             GameObject.Find("KazanılanXPGostergeText").GetComponent<Text>().text = LevelXPValue.ToString();
             GameObject.Find("GenelMemnuniyetGostergeText").GetComponent<Text>().text = "% " + Mathf.FloorToInt((Genelmemnuniyetoranı / (Gorevler.Length) * 100)).ToString();
             GameObject.Find("ToplamSureGostergeText").GetComponent<Text>().text = Mathf.Floor(GenelSure / 60).ToString("00") + ":" + Mathf.Floor(GenelSure % 60).ToString("00");
-            StatlarıKaydet();
+            StatlarıKaydet(LevelXPValue);
         }
         
         
@@ -199,7 +199,7 @@ public class QuestManager : MonoBehaviour {
 
                 GameObject.Find("ToplamSureGostergeText").GetComponent<Text>().text = Mathf.Floor(GenelSure / 60).ToString("00") + ":" + Mathf.Floor(GenelSure % 60).ToString("00");
 
-                StatlarıKaydet();
+                StatlarıKaydet(0);
 
             }
 
@@ -210,10 +210,10 @@ public class QuestManager : MonoBehaviour {
 
 
     /// <summary>
-    /// Adds this level's money, whole seconds and XP to the lifetime totals, then saves the
+    /// Adds this level's money, whole seconds and earned XP to the lifetime totals, then saves the
     /// distance through the dashboard.
     /// </summary>
-    void StatlarıKaydet()
+    void StatlarıKaydet(int KazanilanXp)
     {
         int totalcoin = PlayerPrefs.GetInt("TotalPara");
         totalcoin += GorevIcıPara;
@@ -224,7 +224,7 @@ public class QuestManager : MonoBehaviour {
         PlayerPrefs.SetInt("TotalSure", totaltime);
         
         int totalXp = PlayerPrefs.GetInt("TotalXp");
-        totalXp += LevelXPValue;
+        totalXp += KazanilanXp;
         PlayerPrefs.SetInt("TotalXp", totalXp);
 
         GameObject.Find("RCCCanvas").GetComponent<RCC_UIDashboardDisplay>().TotalKmKaydet();

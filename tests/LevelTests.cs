@@ -181,9 +181,10 @@ public class LevelTests : GameTest {
         Level(0);
         Trip(0);
         Trip(1);
-        Play("call LevelManager InGameSettings OpenNextLevel", "wait 0.02");
-        Assert.Equal("90", Text("LoadingPercent"));
+        Play("call LevelManager InGameSettings OpenNextLevel");
+        Text percent = Find<Text>("LoadingPercent");
         Play("wait 0.02");
+        Assert.Equal("100", percent.text);
         Assert.NotNull(GameObject.Find("Level1"));
         Assert.Null(GameObject.Find("EndGamePanel"));
 

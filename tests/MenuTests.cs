@@ -71,6 +71,15 @@ public class MenuTests : GameTest {
         Assert.Equal(4, Pref("MevcutBolumIndex"));
         Play("call MainCanvas GameManager SiradakiBolumInfoAl 6");
         Assert.Equal(6, Pref("MevcutBolumIndex"));
+
+        // At the top level every free-ride and bonus map is open.
+        LaterStart(30, 0);
+        Load(0);
+        Play("activate FreeRidePanel", "activate BonusMapPanel");
+        Assert.True(Menu.FreeRideButtonlari[9].interactable);
+        Assert.Null(GameObject.Find("FreeRideLock9"));
+        Assert.True(Menu.BonusMapButtonlari[2].interactable);
+        Assert.Null(GameObject.Find("BonusMapLock2"));
     }
 
     [Fact]
@@ -82,11 +91,11 @@ public class MenuTests : GameTest {
         Assert.Contains("Ad: banner hidden", Output.ToString());
         Assert.Contains("Ad: interstitial shown", Output.ToString());
 
-        Play("call MainCanvas GameManager SiradakiBolumInfoAl 2", "activate LoadingScreen", "call LoadingScreen LoadingScript LevelİndexSelect 1", "wait 0.02");
+        Play("call MainCanvas GameManager SiradakiBolumInfoAl 2", "activate LoadingScreen", "call LoadingScreen LoadingScript LevelİndexSelect 1");
         Assert.Equal(0, Application.loadedLevel);
-        Assert.Equal(0.9f, Find<Image>("LoadingBar").fillAmount);
-        Assert.Equal("90", Text("LoadingPercent"));
+        Text percent = Find<Text>("LoadingPercent");
         Play("wait 0.02");
+        Assert.Equal("100", percent.text);
         Assert.Equal(1, Application.loadedLevel);
         Assert.NotNull(GameObject.Find("Level2"));
         Assert.Null(GameObject.Find("Level0"));

@@ -66,7 +66,7 @@ public class QuestTests : GameTest {
         Play("drive 0 20", "wait 0.1");
         Mood.fillAmount = 0.5f;
         Play("drive 0 60", "wait 3.5");
-        Assert.Equal("90$", Text("ParaText"));
+        Assert.Equal("88$", Text("ParaText"));
         Assert.Equal(1f, Mood.fillAmount);
 
         Play("drive 40 20", "wait 0.1");
@@ -93,6 +93,8 @@ public class QuestTests : GameTest {
         Assert.Equal("0", Text("KazanılanXPGostergeText"));
         Assert.Equal("% 50", Text("GenelMemnuniyetGostergeText"));
         Assert.Null(GameObject.Find("VideoRewardButton"));
+        Assert.Equal(100, Pref("TotalPara"));
+        Assert.Equal(0, Pref("TotalXp"));
 
         // With no trip finished, the current passenger's mood is shown.
         Level(0);
@@ -151,6 +153,9 @@ public class QuestTests : GameTest {
         Assert.Equal("% 0", Text("GenelMemnuniyetGostergeText"));
         Assert.Equal(0, Pref("Para"));
         Assert.Equal(0, Pref("CurrentPlayerExperinces"));
+        Assert.Equal(0, Pref("TotalPara"));
+        Assert.Equal(0, Pref("TotalXp"));
+        Assert.Equal(121, Pref("TotalSure"));
     }
 
     [Fact]

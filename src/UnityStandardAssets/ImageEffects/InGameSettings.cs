@@ -40,7 +40,7 @@ namespace UnityStandardAssets.ImageEffects
             // set back to normal speed first.
             Time.timeScale = 1f;
 
-            // Before any volume has been saved, GetFloat returns 0, so sound starts muted.
+            // The menu's FirstOpen saves a volume of 1 on the first start, before any level loads.
             AudioListener.volume = PlayerPrefs.GetFloat("SoundValue");
             
 
