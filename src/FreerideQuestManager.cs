@@ -44,9 +44,9 @@ public class FreerideQuestManager : MonoBehaviour {
         for (int a = 0; a < Gorevler.Length; a++) {
             // Random.Range with int arguments excludes the upper bound, so the index always falls
             // inside the remaining list.
-            int KimOynasinHakkim = uniqueNumbers[UnityEngine.Random.Range(0, uniqueNumbers.Count)];
-            Gorevler[a] = GorevHavuzu[KimOynasinHakkim];
-            uniqueNumbers.Remove(KimOynasinHakkim);
+            int SecilenIndex = uniqueNumbers[UnityEngine.Random.Range(0, uniqueNumbers.Count)];
+            Gorevler[a] = GorevHavuzu[SecilenIndex];
+            uniqueNumbers.Remove(SecilenIndex);
         }
     }
     void Start() {

@@ -280,8 +280,8 @@ public class GeneralSettings : MonoBehaviour {
         StatTexts[2].text = PlayerPrefs.GetInt("TotalXp").ToString();
         // The division is integer division before the conversion to float, so partial kilometres
         // are dropped. 1999 m shows "1 Km".
-        float koy = PlayerPrefs.GetInt("TotalKm") / 1000;
-        StatTexts[3].text = koy.ToString() + " Km";
+        float toplamKm = PlayerPrefs.GetInt("TotalKm") / 1000;
+        StatTexts[3].text = toplamKm.ToString() + " Km";
     }
 
     /// <summary>

@@ -41,10 +41,10 @@ public class TumGorevlerKontrol : MonoBehaviour {
 
     public void DoubleCreditControl()
     {
-       bool Tekrar = GameObject.Find("LevelManager").GetComponent<TumReklamlarınKombini>().ParayıIkıyleCarp();
+       bool OdulAlindi = GameObject.Find("LevelManager").GetComponent<TumReklamlarınKombini>().ParayıIkıyleCarp();
         // Level ranges: 40 and up use BonusMapQuestManager, 30–39 use FreerideQuestManager, and
         // below 30 use QuestManager. Nothing is doubled if the ads call returns false.
-        if (BolumInfo >= 40 && Tekrar == true)
+        if (BolumInfo >= 40 && OdulAlindi == true)
         {
             for (int i = 0; i < Gorevler.Length; i++)
             {
@@ -58,7 +58,7 @@ public class TumGorevlerKontrol : MonoBehaviour {
 
         }
 
-        else if (BolumInfo >= 30 && Tekrar == true)
+        else if (BolumInfo >= 30 && OdulAlindi == true)
 
         {
             for (int i = 0; i < Gorevler.Length; i++)
@@ -75,7 +75,7 @@ public class TumGorevlerKontrol : MonoBehaviour {
 
         }
 
-        else if (BolumInfo < 30 && Tekrar == true)
+        else if (BolumInfo < 30 && OdulAlindi == true)
         {
             for (int i = 0; i < Gorevler.Length; i++)
                 {

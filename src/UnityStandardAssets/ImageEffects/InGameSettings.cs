@@ -247,9 +247,9 @@ namespace UnityStandardAssets.ImageEffects
                 }
                 else
                 {
-                    int LeveIndex = PlayerPrefs.GetInt("AcilacakHayaliBolum");
-                    LeveIndex--;
-                    PlayerPrefs.SetInt("AcilacakHayaliBolum", LeveIndex);
+                    int LevelIndex = PlayerPrefs.GetInt("AcilacakHayaliBolum");
+                    LevelIndex--;
+                    PlayerPrefs.SetInt("AcilacakHayaliBolum", LevelIndex);
                     Application.LoadLevel(Application.loadedLevel);
                 }
             }
@@ -354,11 +354,11 @@ namespace UnityStandardAssets.ImageEffects
             }
             
             // The end-of-level sound is given 2 seconds to play before all audio is muted.
-            StartCoroutine(LevelStart(2f));
+            StartCoroutine(SesiKapat(2f));
         }
-        IEnumerator LevelStart(float StartAnimTime)
+        IEnumerator SesiKapat(float Bekleme)
         {
-            yield return new WaitForSeconds(StartAnimTime);
+            yield return new WaitForSeconds(Bekleme);
             // The muted volume is not saved. The next Awake restores it from PlayerPrefs.
             AudioListener.volume = 0f;
            
