@@ -83,8 +83,8 @@ public class FreerideQuestManager : MonoBehaviour {
         return GoreveBasla;
     }
     public void SiradakiGorev() {
-        // Each checkpoint fills 1/N of the bar. With 4 tasks: 10 / 40 = 0.25.
-        float CheckpointBarFill = 10f / (Gorevler.Length * 10);
+        // Each checkpoint fills 1/N of the bar. With 4 tasks: 1 / 4 = 0.25.
+        float CheckpointBarFill = 1f / Gorevler.Length;
         // Every task except the last activates the next one. The last one closes the round, so
         // Sira ends equal to Gorevler.Length and the text shows, for example, "4/4".
         if (Sira != (Gorevler.Length - 1)) {

@@ -48,7 +48,7 @@ public class GameManager : MonoBehaviour {
         CurrentPlayerLevel = PlayerPrefs.GetInt("CurrentPlayerLevel");
         // Integer division unlocks one free-ride map for every 3 levels. Level 7 opens entries
         // 0..2, and level 30 opens every entry there is.
-        for (int i = 0; i <= Mathf.FloorToInt(CurrentPlayerLevel / 3); i++) {
+        for (int i = 0; i <= CurrentPlayerLevel / 3; i++) {
             if (i < FreeRideButtonlari.Length) {
 
                 FreeRideButtonlari[i].interactable = true;
@@ -56,13 +56,13 @@ public class GameManager : MonoBehaviour {
             }
         }
 
-        for (int i = Mathf.FloorToInt(CurrentPlayerLevel / 3) + 1; i < FreeRideButtonlari.Length; i++) {
+        for (int i = CurrentPlayerLevel / 3 + 1; i < FreeRideButtonlari.Length; i++) {
             FreeRideButtonlari[i].interactable = false;
             FreeRideSeviyeKilitleri[i].SetActive(true);
         }
 
         // One bonus map opens for every 10 levels. Level 25 opens entries 0..2.
-        for (int i = 0; i <= Mathf.FloorToInt(CurrentPlayerLevel / 10); i++) {
+        for (int i = 0; i <= CurrentPlayerLevel / 10; i++) {
             if (i < BonusMapButtonlari.Length) {
 
                 BonusMapButtonlari[i].interactable = true;
@@ -70,7 +70,7 @@ public class GameManager : MonoBehaviour {
             }
         }
 
-        for (int i = Mathf.FloorToInt(CurrentPlayerLevel / 10) + 1; i < BonusMapButtonlari.Length; i++) {
+        for (int i = CurrentPlayerLevel / 10 + 1; i < BonusMapButtonlari.Length; i++) {
             BonusMapButtonlari[i].interactable = false;
             BonusMapSeviyeKilitleri[i].SetActive(true);
 

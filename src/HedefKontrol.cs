@@ -78,8 +78,7 @@ public class HedefKontrol : MonoBehaviour
         {
 
             direction = Yolcu.transform.position - Ev.transform.position;
-            Vector3 targetizi = new Vector3(Ev.transform.position.x, Ev.transform.position.y, Ev.transform.position.z);
-            Yolcu.transform.LookAt(targetizi);
+            Yolcu.transform.LookAt(Ev.transform.position);
 
             // Birkez makes sure SiradakiGorev runs only once per drop-off, even though this block
             // repeats every frame.

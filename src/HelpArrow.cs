@@ -17,8 +17,7 @@ public class HelpArrow : MonoBehaviour
     void Update()
     {
         Vector3 direction = transform.position - Hedef.transform.position;
-        Vector3 targetizi = new Vector3(Hedef.transform.position.x, Hedef.transform.position.y, Hedef.transform.position.z);
-        transform.LookAt(targetizi);
+        transform.LookAt(Hedef.transform.position);
 
         if (direction.magnitude > 1f)
         {

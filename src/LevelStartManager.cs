@@ -132,7 +132,7 @@ public class LevelStartManager : MonoBehaviour {
     public void SpawnPlayerCar()
     {
         // KayıtlıArabaIndex must be a valid index into Arabalar.
-        GameObject Arac = Instantiate(Arabalar[PlayerPrefs.GetInt("KayıtlıArabaIndex")], SpawnPoint.position, SpawnPoint.rotation) as GameObject;
+        GameObject Arac = Instantiate(Arabalar[PlayerPrefs.GetInt("KayıtlıArabaIndex")], SpawnPoint.position, SpawnPoint.rotation);
         Arac.transform.parent = SpawnPoint;
         // Find does not return inactive objects. Helper is cached here, before it is deactivated,
         // so KontakCalistirildi can turn it on again later.

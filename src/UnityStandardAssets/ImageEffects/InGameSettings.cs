@@ -44,12 +44,9 @@ namespace UnityStandardAssets.ImageEffects
             AudioListener.volume = PlayerPrefs.GetFloat("SoundValue");
             
 
-            // This is an assignment, not a comparison. CameraBlur is replaced by the object named
-            // "Camera", and becomes null if no such object exists.
-            if (CameraBlur = GameObject.Find("Camera")) 
-            {
-
-            }
+            // CameraBlur is replaced by the object named "Camera", and becomes null if no such
+            // object exists.
+            CameraBlur = GameObject.Find("Camera");
            
            
         }
