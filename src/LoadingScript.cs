@@ -7,7 +7,6 @@ using UnityEngine.UI;
 /// </summary>
 public class LoadingScript : MonoBehaviour {
     public Image BackGround;
-    // Use this for initialization
     public float loadingTime;
     public Image loadingBar;    
     public Text percent;

@@ -8,7 +8,6 @@ using UnityStandardAssets.ImageEffects;
 /// </summary>
 public class QuestManager : MonoBehaviour {
 
-    // Use this for initialization
     public InGameSettings Ayarlar;
     public int AcilacakHayaliBolumInfo;
     public int AcilacakFizikiBolumInfo;
